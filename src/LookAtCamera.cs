@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LookAtCamera : MonoBehaviour 
+{
+	Transform mianCamera;
+	void Start () 
+	{
+		mianCamera = GameObject.FindWithTag("MainCamera").transform;
+		// Faces the camera immediately and then every six seconds, not every frame.
+		InvokeRepeating("LookCamera", 0f, 6.0f);
+	}
+
+	void LookCamera()
+	{
+		transform.LookAt(mianCamera);
+	}
+}
