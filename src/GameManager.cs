@@ -24,6 +24,7 @@ public class GameManager : MonoBehaviour {
 	private time_time  time;
 
 	private int missionCount;
+	private float timeLimit;
 
 	public GameObject loading;
 
@@ -517,6 +518,22 @@ public class GameManager : MonoBehaviour {
 		total.text = missionCount.ToString();
 		current.text = missionCount.ToString();
 		currentCounter = missionCount;
+		timeLimit = time.total_time;
+	}
+	// The shark's eating counts currentCounter down; at 0 the level is won, with stars by the share
+	// of the time limit still left.
+	void Update () {
+		current.text = currentCounter.ToString();
+		if (currentCounter <= 0) {
+			PlayerPrefs.SetInt ("Condition", 1);
+			if (time.total_time > timeLimit * 2 / 3)
+				PlayerPrefs.SetInt ("StarCondition", 3);
+			else if (time.total_time > timeLimit / 3)
+				PlayerPrefs.SetInt ("StarCondition", 2);
+			else
+				PlayerPrefs.SetInt ("StarCondition", 1);
+			Application.LoadLevel ("GameOver");
+		}
 	}
 	public void Pause(){
 		transform.GetChild (15).gameObject.SetActive (true);

@@ -50,11 +50,11 @@ public class GameOver : MonoBehaviour
 			}
 			if (PlayerPrefs.GetInt("StarCondition") == 2)
 			{
-				transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
+				transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(true);
 			}
 			else if (PlayerPrefs.GetInt("StarCondition")==3)
 			{
-				transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
+				transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.GetChild(2).gameObject.SetActive(true);
 			}
 			// Wins are counted in a cycle of 1, 2, then back to 0. Loading resets the count to 0
 			// on every launch.

@@ -84,28 +84,27 @@ public class SharkContoller : MonoBehaviour
 	void OnAnimatorMove ()
 	{
 		// During "Attack Biteing" movement uses Speed1 instead of Speed. flagDirection keeps its
-		// last value when there is no vertical input. Space.World moves along world axes, not
-		// along the shark's facing.
+		// last value when there is no vertical input. Space.Self moves along the shark's facing.
 		if(anim.GetCurrentAnimatorStateInfo(0).IsName("Attack Biteing"))
 		{
 			if (flagDirection == true)
 			{	
-				transform.Translate (Vector3.forward * anim.GetFloat("Speed1") * Time.deltaTime, Space.World);
+				transform.Translate (Vector3.forward * anim.GetFloat("Speed1") * Time.deltaTime, Space.Self);
 			}	
 			else
 			{
-				transform.Translate (Vector3.back * anim.GetFloat("Speed1") * Time.deltaTime, Space.World);
+				transform.Translate (Vector3.back * anim.GetFloat("Speed1") * Time.deltaTime, Space.Self);
 			}
 		}
 		else
 		{
 			if (flagDirection == true)
 			{	
-				transform.Translate (Vector3.forward * anim.GetFloat("Speed") * Time.deltaTime, Space.World);
+				transform.Translate (Vector3.forward * anim.GetFloat("Speed") * Time.deltaTime, Space.Self);
 			}	
 			else
 			{
-				transform.Translate (Vector3.back * anim.GetFloat("Speed") * Time.deltaTime, Space.World);
+				transform.Translate (Vector3.back * anim.GetFloat("Speed") * Time.deltaTime, Space.Self);
 			}			
 		}		
     }
@@ -114,6 +113,12 @@ public class SharkContoller : MonoBehaviour
 		if (col.gameObject.name == "Boundary")
 		{ 
 			swimable = true;  
+		}
+		// The shark eats the prey it touches; GameManager counts the level's mission down.
+		if (col.gameObject.tag == "Prey")
+		{
+			col.gameObject.SetActive(false);
+			GameManager.currentCounter--;
 		}
 	}
 	void OnTriggerExit(Collider col)
@@ -142,7 +147,7 @@ public class SharkContoller : MonoBehaviour
 	}		
 	void BackToSwimArea()
 	{
-		transform.position = lastStablePosition;
+		transform.localPosition = lastStablePosition;
 	}
 
     public void UnderWaterButton()
