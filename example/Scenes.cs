@@ -29,6 +29,7 @@ public static class Scenes
 	{
 		var o = new GameObject(name);
 		o.transform.SetParent(parent);
+		o.transform.localPosition = Vector3.zero;
 		o.SetActive(active);
 		return o;
 	}
