@@ -115,7 +115,7 @@ namespace UnityEngine
 
 		static bool Live(MonoBehaviour b)
 		{
-			return b.enabled && b.gameObject.activeInHierarchy && objects.Contains(b.gameObject);
+			return b.enabled && b.gameObject.activeInHierarchy;
 		}
 
 		static void ForEach(List<MonoBehaviour> behaviours, string message)
