@@ -52,6 +52,9 @@ public class SharkTests : GameTest
 	[Fact]
 	public void LeavingBoundaryPutsTheSharkBackWhereItLeftExitBoundary()
 	{
+		var parent = new GameObject("Moved parent").transform;
+		parent.position = new Vector3(0, 0, 10);
+		shark.SetParent(parent);
 		shark.position = new Vector3(0, 4.340123f, 44);
 		CrossPlatformInputManager.SetAxis("Vertical", 1);
 		Host.Wait(0.1f);
