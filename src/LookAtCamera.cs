@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class LookAtCamera : MonoBehaviour 
 {
-	Transform mianCamera;
+	Transform mainCamera;
 	void Start () 
 	{
-		mianCamera = GameObject.FindWithTag("MainCamera").transform;
+		mainCamera = GameObject.FindWithTag("MainCamera").transform;
 		// Faces the camera immediately and then every six seconds, not every frame.
 		InvokeRepeating("LookCamera", 0f, 6.0f);
 	}
 
 	void LookCamera()
 	{
-		transform.LookAt(mianCamera);
+		transform.LookAt(mainCamera);
 	}
 }
