@@ -40,12 +40,12 @@ public class LevelSec : MonoBehaviour {
 		for(int i=0;i<levels.childCount;i++)
 		{
 			// Finds Level1, Level2 and so on by name, so every child needs a public method with
-			// the matching number. Without one, lminfo is null and clicking that button throws.
-			// lminfo is declared inside the loop, so each listener keeps its own method.
-			var lminfo = classType.GetMethod("Level"+(i+1));
+			// the matching number. Without one, levelMethod is null and clicking that button throws.
+			// levelMethod is declared inside the loop, so each listener keeps its own method.
+			var levelMethod = classType.GetMethod("Level"+(i+1));
 			levels.GetChild(i).GetComponent<Button>().onClick.AddListener(() =>
 			{
-				lminfo.Invoke(this, null);
+				levelMethod.Invoke(this, null);
 			});
 		}
 		GoogleAnalytics.instance.LogScreen("LevelSelection");
